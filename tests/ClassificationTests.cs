@@ -21,6 +21,11 @@ public class ClassificationTests
         "<Rule><Name>Nested loop</Name><RuleDesc>Items is too large for a nested loop.</RuleDesc></Rule>" +
         "</SQLClassificationRules></SQLClassification>";
 
+    static string Describe(TDatabaseObject aObject)
+    {
+        return aObject.Database + "." + aObject.Schema + "." + aObject.Name + ":" + aObject.Size;
+    }
+
     [Fact]
     public void ReadsCriteriaObjectsAndThresholdsAndWritesTheRules()
     {
@@ -32,8 +37,7 @@ public class ClassificationTests
         TClassificationCriteria first = classification.CriteriaCollection[0];
         Assert.Equal(TClassificationRule.FullTableScanWithRowExceed, first.RuleType);
         Assert.Equal(2, first.NoOfTables);
-        Assert.Equal(new[] { "Sales.dbo.Orders:5120", "Sales.crm.Customers:64" },
-            first.DBObjCollection.Select(o => o.Database + "." + o.Schema + "." + o.Name + ":" + o.Size));
+        Assert.Equal(new[] { "Sales.dbo.Orders:5120", "Sales.crm.Customers:64" }, first.DBObjCollection.Select(Describe));
         Assert.Equal(1000, first.ParamFullTableScanRow);
         Assert.Equal(5, first.ParamProblematicTableNo);
         Assert.Equal(-1, first.ParamFullTableScanSize);
@@ -41,8 +45,7 @@ public class ClassificationTests
         TClassificationCriteria second = classification.CriteriaCollection[1];
         Assert.Equal(TClassificationRule.NestedLoopWithSizeExcceed, second.RuleType);
         Assert.Equal(1, second.NoOfTables);
-        Assert.Equal("Stock.dbo.Items:2048", string.Join(",",
-            second.DBObjCollection.Select(o => o.Database + "." + o.Schema + "." + o.Name + ":" + o.Size)));
+        Assert.Equal(new[] { "Stock.dbo.Items:2048" }, second.DBObjCollection.Select(Describe));
         Assert.Equal(1024, second.ParamNestedLoopSize);
         Assert.Equal(3, second.ParamComplexTableNo);
 
