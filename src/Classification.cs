@@ -30,12 +30,11 @@ namespace Torritix.Tuning.SQLSvr.Domain.Common
         }
 
         /// <summary>
-        /// The finalizer clears the criteria list. Any criteria list handed out earlier through
-        /// CriteriaCollection is emptied at that point too, because it is the same instance.
+        /// The finalizer drops the criteria list but leaves it whole, because a list handed out
+        /// earlier through CriteriaCollection is the same instance.
         /// </summary>
         ~Classification()
         {
-            FCriteriaCollection.Clear();
             FCriteriaCollection = null;
         }
         /// <summary>
@@ -264,7 +263,6 @@ namespace Torritix.Tuning.SQLSvr.Domain.Common
 
         ~TClassificationCriteria()
         {
-            FDBObjs.Clear();
             FDBObjs = null;
         }
         /// <summary>

@@ -242,12 +242,11 @@ namespace Torritix.Tuning.SQLSvr.Domain.Common
         }
 
         /// <summary>
-        /// Equals compares by ID, but this hash is the reference hash. Two criteria that are Equal
-        /// can therefore land in different hash buckets.
+        /// Hashes the ID, as Equals compares by ID.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (this.ID ?? string.Empty).GetHashCode();
         }
 
         public override bool Equals(object obj)

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 using Torritix.Tuning.SQLSvr.Business.Common;
 using Torritix.Tuning.SQLSvr.Domain.Common;
@@ -55,6 +58,25 @@ public class ClassificationTests
             rules.Elements("Rule").Select(r => r.Element("Name").Value + "|" + r.Element("RuleDesc").Value));
 
         Assert.Equal(TClassificationType.Problematic, new Classification(xml).ClassificationType);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static List<TClassificationCriteria> CriteriaOfADroppedClassification()
+    {
+        return new Classification(C_Problematic).CriteriaCollection;
+    }
+
+    [Fact]
+    public void ListsHandedOutSurviveTheFinalizers()
+    {
+        List<TClassificationCriteria> criteria = CriteriaOfADroppedClassification();
+        List<TDatabaseObject> objects = criteria[0].DBObjCollection;
+        criteria.RemoveAt(0);
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+
+        Assert.Single(criteria);
+        Assert.Equal(2, objects.Count);
     }
 
     [Fact]

@@ -48,6 +48,7 @@ public class FilterAndTitleTests
         Assert.Equal("Contains", child.OperatorType.ToString());
         Assert.True(root.Equals(new FilterCriteria("Or")));
         Assert.False(child.Equals(new FilterCriteria("Host Name", "Contains", "web01")));
+        Assert.Contains(new FilterCriteria("Or"), new System.Collections.Generic.HashSet<FilterCriteria> { root });
 
         Assert.Equal(new[] { "And", "Or" }, root.ActionNames.Select(d => d.DisplayName));
         Assert.Equal(new[] { "Application Name", "Database Name", "Host Name", "Login Name" },
